@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty type used only as the anchor for the toolbox bitmap resource lookup.
+/// </summary>
+internal class resfinder
+{
+}

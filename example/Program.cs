@@ -15,6 +15,7 @@ namespace CloudToolkitN6.Example
             Application.EnableVisualStyles();
             Form form = new Form { Text = "CloudToolkitN6 example", Icon = SystemIcons.Information, BackColor = Color.White, ClientSize = new Size(240, 120) };
             form.Controls.Add(new OriginalIconHolder { Location = new Point(20, 27) });
+            form.Controls.Add(new AnimatedButton { Location = new Point(110, 27), Size = new Size(100, 65), Icon = form.Icon.ToBitmap() });
             Application.Run(form);
         }
     }

@@ -34,11 +34,11 @@ namespace CloudToolkitN6.Tests
             return bitmap;
         }
 
-        /// <summary>Runs the message loop, with its timers, until done returns true or 5 s pass.</summary>
-        public static void PumpUntil(Func<bool> done)
+        /// <summary>Runs the message loop, with its timers, until done returns true or the time is up.</summary>
+        public static void PumpUntil(Func<bool> done, int milliseconds = 5000)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 5000)
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
             {
                 Application.DoEvents();
                 Thread.Sleep(5);

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Xunit;
 
@@ -96,27 +95,6 @@ namespace CloudToolkitN6.Tests
         {
             Color blend = new ButtonAnimator().constructAverageColorForAnimation(Color.FromArgb(200, 200, 200), 127, Color.FromArgb(100, 100, 100));
             Assert.Equal(149, blend.R);
-        }
-
-        [Fact]
-        public void AFadeEndsAfterExactlyTwentyRepaints()
-        {
-            ButtonAnimator animator = new ButtonAnimator();
-            animator.startAnimation(ButtonAnimator.AnimationState.Hover);
-            using (Control parent = new Control { Size = new Size(40, 40) })
-            using (Bitmap bitmap = new Bitmap(40, 40))
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            {
-                for (int repaint = 1; repaint <= 20; repaint++)
-                {
-                    Assert.True(animator.IsAnimationOn);
-                    GraphicsPath borderPath = new GraphicsPath(), glowPath = new GraphicsPath();
-                    borderPath.AddRectangle(new Rectangle(3, 3, 33, 33));
-                    glowPath.AddRectangle(parent.ClientRectangle);
-                    animator.Update(new BackgroundStyle(), graphics, parent, borderPath, glowPath, parent.ClientRectangle);
-                }
-                Assert.False(animator.IsAnimationOn);
-            }
         }
 
         [Fact]

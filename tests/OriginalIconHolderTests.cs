@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -47,14 +50,22 @@ namespace CloudToolkitN6.Tests
                 form.Show();
                 Ui.Raise(holder, "OnMouseEnter");
                 bool blended = false;
+                FieldInfo frame = typeof(OriginalIconHolder).GetField("animationBitmap", BindingFlags.Instance | BindingFlags.NonPublic);
+                HashSet<Bitmap> frames = new HashSet<Bitmap>();
                 Ui.PumpUntil(() =>
                 {
+                    frames.Add((Bitmap)frame.GetValue(holder));
                     Color seen = Corner(holder);
                     blended |= seen.G > Normal.G && seen.G < Hover.G;
                     return seen.ToArgb() == Hover.ToArgb();
                 });
                 Assert.True(blended, "no frame between the normal and the hover image");
                 Assert.Equal(Hover.ToArgb(), Corner(holder).ToArgb());
+                // Each new frame releases the one before it.
+                frames.Remove(null);
+                frames.Remove((Bitmap)frame.GetValue(holder));
+                Assert.NotEmpty(frames);
+                Assert.All(frames, old => Assert.Throws<ArgumentException>(() => old.Width));
             }
         }
 

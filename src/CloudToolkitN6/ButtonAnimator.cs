@@ -185,14 +185,19 @@ namespace CloudToolkitN6
         {
             // The gradient runs from the top-left corner to the parent's bottom-right corner, so
             // parent must be set through Update first.
-            Brush fillingBrush = new LinearGradientBrush(new Point(0, 0), new Point(parent.Width, parent.Height), fill1, fill2);
-
-            graphics.FillRegion(fillingBrush, new Region(borderPath));
+            using (Brush fillingBrush = new LinearGradientBrush(new Point(0, 0), new Point(parent.Width, parent.Height), fill1, fill2))
+            using (Region fillingRegion = new Region(borderPath))
+            {
+                graphics.FillRegion(fillingBrush, fillingRegion);
+            }
         }
 
         public void drawBorder(Graphics graphics, Color color, GraphicsPath borderPath)
         {
-            graphics.DrawPath(new Pen(color), borderPath);
+            using (Pen borderPen = new Pen(color))
+            {
+                graphics.DrawPath(borderPen, borderPath);
+            }
         }
 
         public void drawHalo(Graphics graphics, int opacity, GraphicsPath glowPath, GraphicsPath borderPath, Rectangle clientRectangle)

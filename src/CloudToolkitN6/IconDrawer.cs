@@ -23,6 +23,10 @@ namespace CloudToolkitN6
             }
             // The draw size is the icon's own size, so the image is never scaled.
             graphics.DrawImage(imageToDraw, parent.Width / 2 - imageToDraw.Width / 2, parent.Height / 2 - imageToDraw.Height / 2, icon.Width, icon.Height);
+            if (imageToDraw != icon)
+            {
+                imageToDraw.Dispose();
+            }
         }
 
         /// <summary>

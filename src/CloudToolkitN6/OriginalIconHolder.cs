@@ -74,13 +74,16 @@ namespace CloudToolkitN6
                     }
                 }
             }
+            bitmapToDraw.Dispose();
             // The icon is drawn only when the direct parent is a Form with an icon; in any other
             // case the exception is swallowed and no icon is shown.
             try
             {
                 Form parentForm = (this.Parent as Form);
-                Bitmap icon = parentForm.Icon.ToBitmap();
-                e.Graphics.DrawImage(icon, this.Width / 2 - icon.Width / 2, this.Height / 2 - icon.Height / 2, icon.Width, icon.Height);
+                using (Bitmap icon = parentForm.Icon.ToBitmap())
+                {
+                    e.Graphics.DrawImage(icon, this.Width / 2 - icon.Width / 2, this.Height / 2 - icon.Height / 2, icon.Width, icon.Height);
+                }
             }
             catch
             { }
@@ -105,6 +108,7 @@ namespace CloudToolkitN6
                 bitmapToDraw = (Bitmap)imageList1.Images[2];
             }
             e.DrawImage(bitmapToDraw, 0, 0, this.Width, this.Height);
+            bitmapToDraw.Dispose();
         }
 
         private void OriginalIconHolder_MouseEnter(object sender, EventArgs e)
@@ -243,16 +247,22 @@ namespace CloudToolkitN6
 
         private void processEventImage(Bitmap start, Bitmap finnish)
         {
+            animationBitmap?.Dispose();
             animationBitmap = new Bitmap(this.Width, this.Height);
             Bitmap startBitmap = start;
             // The transparency is 1/counter, so the overlay becomes more visible as counter grows:
             // counter 1 gives a fully clear overlay, counter 2 gives 50% and counter 14 gives
             // about 93% of its opacity.
-            Bitmap finnishBitmapWithOpacity = MakeTransparentImage(finnish, (float)((float)animationSteps / counter / animationSteps));
-            // Each frame allocates a new bitmap and a new Graphics object.
-            Graphics g = Graphics.FromImage(animationBitmap);
-            g.DrawImage(startBitmap, 0, 0, this.Width, this.Height);
-            g.DrawImage(finnishBitmapWithOpacity, 0, 0, this.Width, this.Height);
+            // Each frame replaces the previous frame bitmap, and releases its Graphics object, the
+            // overlay and the image list copies that the timer hands in.
+            using (Bitmap finnishBitmapWithOpacity = MakeTransparentImage(finnish, (float)((float)animationSteps / counter / animationSteps)))
+            using (Graphics g = Graphics.FromImage(animationBitmap))
+            {
+                g.DrawImage(startBitmap, 0, 0, this.Width, this.Height);
+                g.DrawImage(finnishBitmapWithOpacity, 0, 0, this.Width, this.Height);
+            }
+            start.Dispose();
+            finnish.Dispose();
             this.Invalidate();
         }
 

@@ -62,12 +62,12 @@ namespace CloudToolkitN6
                 buttonBackground = new BackgroundStyle();
             }
 
-            if (isAnimationOn == true)
+            if (isAnimationOn)
             {
                 // Weight of the old state runs from 255 down: with 20 steps, step 0 gives 255,
                 // step 10 gives 127 and step 19 gives 12, so the last frame is mostly the new
                 // state.
-                int animatedOpacity = (int)(((float)numberOfSteps - (float)animationStep) / numberOfSteps * 255);
+                int animatedOpacity = (int)((float)(numberOfSteps - animationStep) / numberOfSteps * 255);
                 Color fill1 = Color.White, fill2 = Color.White, fill3 = Color.White, fill4 = Color.White, border = Color.White;
 
                 // The old state's colours are loaded first and then blended toward the new state's
@@ -175,10 +175,9 @@ namespace CloudToolkitN6
         /// </summary>
         public Color constructAverageColorForAnimation(Color firstColor, int opacityValue, Color secondColor)
         {
-            Color averageColor = Color.FromArgb((firstColor.R * opacityValue + secondColor.R * (255 - opacityValue)) / 255,
-                                                (firstColor.G * opacityValue + secondColor.G * (255 - opacityValue)) / 255,
-                                                (firstColor.B * opacityValue + secondColor.B * (255 - opacityValue)) / 255);
-            return averageColor;
+            return Color.FromArgb((firstColor.R * opacityValue + secondColor.R * (255 - opacityValue)) / 255,
+                                  (firstColor.G * opacityValue + secondColor.G * (255 - opacityValue)) / 255,
+                                  (firstColor.B * opacityValue + secondColor.B * (255 - opacityValue)) / 255);
         }
 
         public void fillBackground(Graphics graphics, Color fill1, Color fill2, Color fill3, Color fill4, GraphicsPath borderPath)
@@ -202,7 +201,6 @@ namespace CloudToolkitN6
 
         public void drawHalo(Graphics graphics, int opacity, GraphicsPath glowPath, GraphicsPath borderPath, Rectangle clientRectangle)
         {
-            Rectangle clientRect = clientRectangle;
             // Excluding the border path keeps the glow outside the button shape.
             graphics.SetClip(borderPath,
                         CombineMode.Exclude);

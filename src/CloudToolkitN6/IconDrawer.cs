@@ -17,7 +17,7 @@ namespace CloudToolkitN6
         public static void DrawIcon(Bitmap icon, Graphics graphics, float opacity, Control parent)
         {
             Bitmap imageToDraw = icon;
-            if (!(opacity == 0))
+            if (opacity != 0)
             {
                 imageToDraw = MakeTransparentImage(icon, opacity);
             }
@@ -37,10 +37,9 @@ namespace CloudToolkitN6
         {
             if (image == null) throw new ArgumentNullException("image");
             if (alpha < 0.0f || alpha > 1.0f) throw new ArgumentOutOfRangeException("alpha", "Must be between 0.0 and 1.0.");
-            Bitmap alpha_bitmap = null;
             ColorMatrix alpha_matrix = new ColorMatrix();
             alpha_matrix.Matrix33 = 1 - alpha;
-            alpha_bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
+            Bitmap alpha_bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
             using (ImageAttributes alpha_attributes = new ImageAttributes())
             {
                 alpha_attributes.SetColorMatrix(alpha_matrix);

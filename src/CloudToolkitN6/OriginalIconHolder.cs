@@ -55,22 +55,22 @@ namespace CloudToolkitN6
                 {
                     if (fromNormalToHover)
                     {
-                        e.Graphics.DrawImage((Bitmap)imageList1.Images[0], 0, 0, this.Width, this.Height);
+                        e.Graphics.DrawImage(imageList1.Images[0], 0, 0, this.Width, this.Height);
                     }
 
                     if (fromHoverToDown)
                     {
-                        e.Graphics.DrawImage((Bitmap)imageList1.Images[1], 0, 0, this.Width, this.Height);
+                        e.Graphics.DrawImage(imageList1.Images[1], 0, 0, this.Width, this.Height);
                     }
 
                     if (fromDownToHover)
                     {
-                        e.Graphics.DrawImage((Bitmap)imageList1.Images[2], 0, 0, this.Width, this.Height);
+                        e.Graphics.DrawImage(imageList1.Images[2], 0, 0, this.Width, this.Height);
                     }
 
                     if (fromHoverToNormal)
                     {
-                        e.Graphics.DrawImage((Bitmap)imageList1.Images[1], 0, 0, this.Width, this.Height);
+                        e.Graphics.DrawImage(imageList1.Images[1], 0, 0, this.Width, this.Height);
                     }
                 }
             }
@@ -95,7 +95,7 @@ namespace CloudToolkitN6
         /// </summary>
         public void drawIconHolder(Graphics e, Bitmap bitmapToDraw)
         {
-            if (mouseOn == false && mouseDown == false)
+            if (!mouseOn && !mouseDown)
             {
                 bitmapToDraw = (Bitmap)imageList1.Images[0];
             }
@@ -185,10 +185,9 @@ namespace CloudToolkitN6
         {
             if (image == null) throw new ArgumentNullException("image");
             if (alpha < 0.0f || alpha > 1.0f) throw new ArgumentOutOfRangeException("alpha", "Must be between 0.0 and 1.0.");
-            Bitmap alpha_bitmap = null;
             ColorMatrix alpha_matrix = new ColorMatrix();
             alpha_matrix.Matrix33 = 1 - alpha;
-            alpha_bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
+            Bitmap alpha_bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
             using (ImageAttributes alpha_attributes = new ImageAttributes())
             {
                 alpha_attributes.SetColorMatrix(alpha_matrix);
@@ -249,16 +248,15 @@ namespace CloudToolkitN6
         {
             animationBitmap?.Dispose();
             animationBitmap = new Bitmap(this.Width, this.Height);
-            Bitmap startBitmap = start;
             // The transparency is 1/counter, so the overlay becomes more visible as counter grows:
             // counter 1 gives a fully clear overlay, counter 2 gives 50% and counter 14 gives
             // about 93% of its opacity.
             // Each frame replaces the previous frame bitmap, and releases its Graphics object, the
             // overlay and the image list copies that the timer hands in.
-            using (Bitmap finnishBitmapWithOpacity = MakeTransparentImage(finnish, (float)((float)animationSteps / counter / animationSteps)))
+            using (Bitmap finnishBitmapWithOpacity = MakeTransparentImage(finnish, (float)animationSteps / counter / animationSteps))
             using (Graphics g = Graphics.FromImage(animationBitmap))
             {
-                g.DrawImage(startBitmap, 0, 0, this.Width, this.Height);
+                g.DrawImage(start, 0, 0, this.Width, this.Height);
                 g.DrawImage(finnishBitmapWithOpacity, 0, 0, this.Width, this.Height);
             }
             start.Dispose();

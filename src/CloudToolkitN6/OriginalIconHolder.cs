@@ -93,7 +93,7 @@ namespace CloudToolkitN6
         /// The pressed state takes priority over hover, which takes priority over normal, because
         /// the later checks override the earlier ones.
         /// </summary>
-        public void drawIconHolder(Graphics e, Bitmap bitmapToDraw)
+        public void drawIconHolder(Graphics graphics, Bitmap bitmapToDraw)
         {
             if (!mouseOn && !mouseDown)
             {
@@ -107,7 +107,7 @@ namespace CloudToolkitN6
             {
                 bitmapToDraw = (Bitmap)imageList1.Images[2];
             }
-            e.DrawImage(bitmapToDraw, 0, 0, this.Width, this.Height);
+            graphics.DrawImage(bitmapToDraw, 0, 0, this.Width, this.Height);
             bitmapToDraw.Dispose();
         }
 
@@ -244,7 +244,7 @@ namespace CloudToolkitN6
             counter++;
         }
 
-        private void processEventImage(Bitmap start, Bitmap finnish)
+        private void processEventImage(Bitmap start, Bitmap finish)
         {
             animationBitmap?.Dispose();
             animationBitmap = new Bitmap(this.Width, this.Height);
@@ -253,14 +253,14 @@ namespace CloudToolkitN6
             // about 93% of its opacity.
             // Each frame replaces the previous frame bitmap, and releases its Graphics object, the
             // overlay and the image list copies that the timer hands in.
-            using (Bitmap finnishBitmapWithOpacity = MakeTransparentImage(finnish, (float)animationSteps / counter / animationSteps))
+            using (Bitmap finishBitmapWithOpacity = MakeTransparentImage(finish, (float)animationSteps / counter / animationSteps))
             using (Graphics g = Graphics.FromImage(animationBitmap))
             {
                 g.DrawImage(start, 0, 0, this.Width, this.Height);
-                g.DrawImage(finnishBitmapWithOpacity, 0, 0, this.Width, this.Height);
+                g.DrawImage(finishBitmapWithOpacity, 0, 0, this.Width, this.Height);
             }
             start.Dispose();
-            finnish.Dispose();
+            finish.Dispose();
             this.Invalidate();
         }
 
